@@ -8,7 +8,7 @@ using mySystem.lib.counter;
 using java.util;
 using mySystem;
 using objects;
-using bririlin.unity.ui;
+using kairo.unity.ui;
 
 namespace resource
 {

@@ -4,8 +4,6 @@ using mySystem.lib.counter;
 using kairo.unity.ui;
 using java.util;
 using kairo.unity.surface;
-using mySystem.lib.calcurator;
-using kairo.unity.screens;
 
 namespace resource {
 public partial class EventWindow
@@ -378,8 +376,8 @@ public partial class EventWindow
     int[] offPos = GraphicsEx.GetOffSetPos();
 
     if(type == 1){
-      DrawGeneralBottom(g, 20, hei-17, "はい", false);
-      DrawGeneralBottom(g, wid/2 + 10, hei-17, "いいえ", false);
+      DrawGeneralBottom(g, 20, hei-17, "はい", focus == 0);
+      DrawGeneralBottom(g, wid/2 + 10, hei-17, "いいえ", focus == 1);
       // Yes and No each cover half of the button row. The margins widen the tap area toward the
       // outer edges.
       AddTouchListEx(0x3, 20, hei - 34, wid/2-20, 18, 196608, TouchOption.Create().Margin(10, 0, 20, 20));

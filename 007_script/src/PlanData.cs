@@ -1,0 +1,5 @@
+namespace script {
+	public class PlanData {
+		public string name;
+	}
+}
