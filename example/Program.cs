@@ -43,6 +43,7 @@ class Program {
 		ap.comicList_.AddElement(com);
 		Publisher pub = ap.publishData_[0][0];
 		Func<string> state = () => null;
+		string image = null;
 		switch (name[0]) {
 		case "PlayPoint":
 			ap.subEvent.AddElement(EventWindow.CreatePlayPoint(-1, new NetRankPoint { name_ = "まんが太郎", hightScore = Math.Max(v, 0),
@@ -103,6 +104,7 @@ class Program {
 			break;
 		case "ProblemTrans":
 			ap.subEvent.AddElement(EventWindow.CreateProblemTrans(-1, 120));
+			image = "img1@";
 			break;
 		case "GrowAssi":
 			for (int i = 0; i < (v == -1 ? 2 : v); i++) {
@@ -144,7 +146,10 @@ class Program {
 				scene.Draw(g);
 			}
 		}
-		Print(g, null);
+		Print(g, image);
+		if (ap.popup_.Size() + ap.subEvent.Size() == 0) {
+			Console.WriteLine("(no window open)");
+		}
 		Console.WriteLine("soft: [" + gc.softLabel_[0] + "] [" + gc.softLabel_[1] + "]");
 		PrintQueue("popup", ap.popup_);
 		PrintQueue("window", ap.subEvent);

@@ -45,15 +45,17 @@ namespace kairo.unity.ui {
 		}
 
 		public void DrawString(string s, int x, int y) {
-			Add("text", x, y, font_.StringWidth(s), font_.GetHeight(), s);
-		}
-
-		public void DrawString2(string s, int x, int y, int anchor = 0) {
-			string plain = System.Text.RegularExpressions.Regex.Replace(s, "</?co(=[0-9a-fA-F]{6})?>", "");
-			foreach (string line in plain.Split('\n')) {
-				DrawString(line, x, y);
+			foreach (string line in s.Split('\n')) {
+				Add("text", x, y, font_.StringWidth(line), font_.GetHeight(), line);
 				y += font_.GetHeight() + 4;
 			}
+		}
+
+		/// <summary>
+		/// &lt;co=RRGGBB&gt;..&lt;/co&gt; の色指定つき (色は記録しない)
+		/// </summary>
+		public void DrawString2(string s, int x, int y, int anchor = 0) {
+			DrawString(System.Text.RegularExpressions.Regex.Replace(s, "</?co(=[0-9a-fA-F]{6})?>", ""), x, y);
 		}
 
 		public void DrawRect(int x, int y, int w, int h) {
