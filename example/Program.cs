@@ -120,6 +120,11 @@ class Program {
 			state = () => "skillState=" + string.Join(",", pl.skillState) + " item=" + (obj.item_ == null ? "none" : obj.item_.name_)
 				+ " actionState[EXPERIENCE]=" + pl.actionState[(int)define.InCalcDef.ACTION_TYPE.EXPERIENCE];
 			break;
+		case "KnowEvent":
+			com.knowEffectHistory_[7] = v == -1 ? 2 : v;
+			ap.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, com));
+			image = "img8@";
+			break;
 		case "ExDialog":
 			EventWindow.DrawExDialog(g, "お知らせ", new string[] { "新しい機能が", "使えるようになりました" }, "閉じる");
 			Print(g, null);

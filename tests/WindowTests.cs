@@ -390,4 +390,38 @@ public class WindowTests : Fixture {
 			Assert.Contains(g.calls_, c => c.EndsWith("#ff8000 断る"));
 		}
 	}
+
+	[Fact]
+	public void KnowEventShowsTheLastChaptersThenTheNextOne() {
+		com.knowEffectHistory_ = new int[] { 0, 0, 0, 0, 3, int.MinValue, 1, 2 };
+		Open(EventWindow.CreateKnowEvent(-1, com));
+		Run(A);
+		Assert.Equal(new string[] { "5話", "日常回", "6話", "ライバル登場", "7話", "修行編" },
+			Texts().FindAll(t => t.EndsWith("話") || t == "日常回" || t == "ライバル登場" || t == "修行編").ToArray());
+		Wait(21);
+		Run(A);
+		Assert.Contains("次回は", Texts());
+		Assert.Contains("8話", Texts());
+		Assert.Contains("最終決戦", Texts());
+		Wait(22);
+		Assert.DoesNotContain(g.calls_, c => c.Contains("img8@"));
+		Run(0);
+		Assert.Contains(g.calls_, c => c.EndsWith("img8@96,32"));
+		Run(A);
+		Assert.Equal(0, Queued());
+	}
+
+	[Theory]
+	[InlineData(new int[] { 3, int.MinValue, 1, 2 }, "最終決戦")]
+	[InlineData(new int[] { 1, 2, int.MinValue, 3 }, "ライバル登場")]
+	[InlineData(new int[] { int.MinValue, 2, int.MinValue, 1 }, "修行編")]
+	[InlineData(new int[] { 2, 1, 0, 0 }, "日常回")]
+	[InlineData(new int[] { int.MinValue, int.MinValue, int.MinValue, int.MinValue }, "日常回")]
+	public void KnowEventPicksTheFirstEffectWhoseHistoryMatches(int[] last, string effect) {
+		com.knowEffectHistory_ = new int[] { 1, 1, 2, 3, last[0], last[1], last[2], last[3] };
+		Open(EventWindow.CreateKnowEvent(-1, com));
+		Wait(23);
+		Run(A, A);
+		Assert.Contains(effect, Texts());
+	}
 }

@@ -5,6 +5,31 @@ namespace resource {
     // 2012/2/3 新規追加
     public partial class EventWindow {
 
+        public static EventWindow CreateKnowEvent(int after, Comic comic) {
+            return new EventWindow(TYPE_KNOW_EVENT, after, 0) { winCom_ = comic };
+        }
+
+        private bool ProKnowEvent() {
+            gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
+            // The reveal grows 4 per frame up to 92, past the 89 the balloon waits for; input is
+            // only taken once it is full.
+            knowEventAnim_ += 4;
+            if (92 <= knowEventAnim_) {
+                knowEventAnim_ = 92;
+
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, Key.A)) {
+                    // Page 0 turns to the next chapter's effect and starts the reveal again.
+                    if (winExeNum_ == 0) {
+                        winExeNum_ = 1;
+                        knowEventAnim_ = 0;
+                        return false;
+                    }
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private void DrawKnowEvent(Graphics g) {
             int windowWidth = DISP_DIALOG_WITDH;
             int windowHeight = DISP_DIALOG_HEIGHT;

@@ -180,6 +180,7 @@ namespace resource {
 			case TYPE_PROBLEM_TRANS: return ProProblemTrans();
 			case TYPE_GROW_ASSI: return ProGrowAssi();
 			case TYPE_USE_ITEM: return ProUseItem();
+			case TYPE_KNOW_EVENT: return ProKnowEvent();
 			}
 			return true;
 		}
@@ -207,6 +208,7 @@ namespace resource {
 			case TYPE_PROBLEM_TRANS: DrawProblemTrans(g); break;
 			case TYPE_GROW_ASSI: DrawGrowAssi(g); break;
 			case TYPE_USE_ITEM: DrawUseItem(g); break;
+			case TYPE_KNOW_EVENT: DrawKnowEvent(g); break;
 			}
 		}
 
