@@ -125,6 +125,19 @@ class Program {
 			ap.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, com));
 			image = "img8@";
 			break;
+		case "GoOutHome":
+			if (v == 1) {
+				ap.roomObj_.AddElement(new RoomObject { defType = 4, objType_ = 0 });
+			}
+			pl.physicalPoint_ = v == 2 ? 20 : 500;
+			pl.haveMoney = v == 3 ? 0 : 10;
+			if (v == 4) {
+				pl.stateList[(int)define.InCalcDef.STATE_TYPE.KNOWLEDGE] = 50;
+			}
+			ap.subEvent.AddElement(EventWindow.CreateGoOutHome(-1));
+			state = () => "money=" + pl.haveMoney + " stamina=" + pl.physicalPoint_ / 10 + " knowledge=" + pl.stateList[(int)define.InCalcDef.STATE_TYPE.KNOWLEDGE]
+				+ " HOUR=" + pl.stateList[(int)define.InCalcDef.STATE_TYPE.HOUR] + " 恋愛 Lv" + ap.comTheme_[0].Lv + " createNum " + ap.comTheme_[0].createNum;
+			break;
 		case "ExDialog":
 			EventWindow.DrawExDialog(g, "お知らせ", new string[] { "新しい機能が", "使えるようになりました" }, "閉じる");
 			Print(g, null);

@@ -424,4 +424,83 @@ public class WindowTests : Fixture {
 		Run(A, A);
 		Assert.Contains(effect, Texts());
 	}
+
+	void GoOut(int stamina, long money, int knowledge) {
+		ap.player.physicalPoint_ = stamina * 10;
+		ap.player.haveMoney = money;
+		ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.HOUR] = 22;
+		ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.KNOWLEDGE] = knowledge;
+		ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.KNOWLEDGE_MAX] = 50;
+		Open(EventWindow.CreateGoOutHome(-1));
+	}
+
+	[Fact]
+	public void GoOutHomeRunsEachHourAndComesHome() {
+		GoOut(50, 10, 48);
+		Run(Down, A);
+		Assert.Contains("図書館に出かけますか?", Texts());
+		Run(A);
+		Assert.Equal(9, ap.player.haveMoney);
+		Assert.Equal(470, ap.player.physicalPoint_);
+		Assert.Equal(1, ((GoOutData)ap.goOutList_.ElementAt(1)).playNum);
+		Assert.Equal(1, ap.goOutFirstFlag_[1]);
+		Assert.Contains("1:00時までおでかけ", Texts());
+		Wait(12);
+		Assert.Equal(23, ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.HOUR]);
+		Assert.Contains("資料を読みあさった", Texts());
+		Assert.Contains("知識 +2", Texts());
+		Assert.Equal(50, ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.KNOWLEDGE]);
+		Wait(300);
+		Assert.Equal(1, ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.HOUR]);
+		Assert.Contains("了解", Texts());
+		Run(A);
+		Assert.Equal(0, Queued());
+	}
+
+	[Theory]
+	[InlineData(2, 10, 20, 0, "体力が足りません")]
+	[InlineData(3, 10, 20, 1, "体力が足りません")]
+	[InlineData(50, 10, 50, 0, "知識が最大です")]
+	[InlineData(50, 0, 20, 1, "お金が足りません")]
+	[InlineData(50, 0, 20, 0, "公園に出かけますか?")]
+	public void GoOutHomeRefusesWhatThePlayerCannotAfford(int stamina, long money, int knowledge, int place, string message) {
+		GoOut(stamina, money, knowledge);
+		Run(place == 1 ? Down : 0, A);
+		Assert.Contains(message, Texts());
+		Run(A);
+		Assert.Equal(money, ap.player.haveMoney);
+		Assert.Equal(message.EndsWith("?") ? stamina - 2 : stamina, ap.player.physicalPoint_ / 10);
+	}
+
+	[Fact]
+	public void GoOutHomeKnowHowLevelsUpAndAParkingHalvesTheHours() {
+		ap.roomObj_.AddElement(new RoomObject { defType = 4, objType_ = 0 });
+		GoOut(50, 10, 20);
+		Run(Up, A, A);
+		Assert.Equal(49, ap.player.physicalPoint_ / 10);
+		Assert.Contains("23:00時までおでかけ", Texts());
+		Wait(12);
+		Assert.Equal(1, ap.comTheme_[0].Lv);
+		Assert.Equal(0, ap.comTheme_[0].createNum);
+		Assert.Contains("ノウハウ +1", Texts());
+		Wait(100);
+		Assert.Contains("了解", Texts());
+	}
+
+	[Fact]
+	public void GoOutHomeGoingHomeEarlyEndsTheOuting() {
+		GoOut(50, 10, 20);
+		Run(A, A, 0, B);
+		Assert.Contains("帰宅しますか?", Texts());
+		Run(Right, A);
+		Assert.Contains("帰宅する", Texts());
+		Run(A, A);
+		Assert.Contains("了解", Texts());
+		Assert.Equal(22, ap.player.stateList[(int)define.InCalcDef.STATE_TYPE.HOUR]);
+		Run(A);
+		Assert.Equal(0, Queued());
+		GoOut(50, 10, 20);
+		Run(B);
+		Assert.Equal(0, Queued());
+	}
 }

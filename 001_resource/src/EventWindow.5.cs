@@ -70,6 +70,8 @@ namespace resource {
 		// アシスタントの成長 (1回の給料アップ)
 		const int ASSI_GROW_PARAM = 10;
 		const int ASSI_GROW_PAY = 5;
+		// お出かけ中に1フレームで進む分
+		const int GO_OUT_MINUTE_SPEED = 5;
 
 		int winType_;
 		int after_;
@@ -181,6 +183,7 @@ namespace resource {
 			case TYPE_GROW_ASSI: return ProGrowAssi();
 			case TYPE_USE_ITEM: return ProUseItem();
 			case TYPE_KNOW_EVENT: return ProKnowEvent();
+			case TYPE_GO_OUT_HOME: return ProGoOutHome();
 			}
 			return true;
 		}
@@ -209,6 +212,7 @@ namespace resource {
 			case TYPE_GROW_ASSI: DrawGrowAssi(g); break;
 			case TYPE_USE_ITEM: DrawUseItem(g); break;
 			case TYPE_KNOW_EVENT: DrawKnowEvent(g); break;
+			case TYPE_GO_OUT_HOME: DrawGoOutHome(g); break;
 			}
 		}
 

@@ -375,6 +375,165 @@ public partial class EventWindow {
 			}
 		} 
 		/// <summary>
+		/// お出かけ (0 行き先, 1 お出かけ中, 2 結果, 3 帰宅)
+		/// </summary>
+		public static EventWindow CreateGoOutHome(int after) {
+			EventWindow win = new EventWindow(TYPE_GO_OUT_HOME,after,1);
+			win.goOutList_ = win.ap_.goOutList_;
+			win.goOutExeStr_ = string.Empty;
+			return win;
+		}
+		
+		private bool ProGoOutHome() {
+			gc_.SetSoftLabel(string.Empty,"戻る",null,null);
+			// An open dialog takes the keys. A yes to its question (type 1) goes out from the list
+			// and comes home early otherwise; a message (type 0) only closes.
+			if(dialog_ != null) {
+				if(dialog_.Process()) {
+					if(dialog_.dialogType_ == 1 && dialog_.dialogPushState == 0) {
+						if(winExeNum_ == 0) {
+							GoOutStart();
+						} else {
+							goOutTime_ = 0;
+							winExeNum_ = 3;
+						}
+					}
+					dialog_ = null;
+				}
+				return false;
+			}
+			if(winExeNum_ == 0) { //行き先
+				if(CanvasEx.GetKeyD(gc_, (int)EventKey.KEY_CANCEL)) {
+					return true;
+				}
+				// The list shows three rows, so the scroll keeps the focus among them.
+				winFocus_[0] = FocusPro(winFocus_[0],goOutList_.Size(),0);
+				if(winFocus_[0] < scrollFocus_) {
+					scrollFocus_ = winFocus_[0];
+				}
+				if(scrollFocus_+2 < winFocus_[0]) {
+					scrollFocus_ = winFocus_[0]-2;
+				}
+				if(CanvasEx.GetKeyD(gc_, (int)EventKey.KEY_DECIDE)) {
+					// The same refusals, in the same order, as the line under the list.
+					GoOutData data = (GoOutData)goOutList_.ElementAt(winFocus_[0]);
+					if((ap_.player.physicalPoint_/10) <= data.costTime_) {
+						dialog_ = CreateDialogWindow(-1,"体力が足りません",0);
+					} else if(ap_.player.stateList[(int)InCalcDef.STATE_TYPE.KNOWLEDGE] >= ap_.player.stateList[(int)InCalcDef.STATE_TYPE.KNOWLEDGE_MAX]) {
+						dialog_ = CreateDialogWindow(-1,"知識が最大です",0);
+					} else if(data.cost_ > ap_.player.haveMoney) {
+						dialog_ = CreateDialogWindow(-1,"お金が足りません",0);
+					} else {
+						dialog_ = CreateDialogWindow(-1,data.name_+"に出かけますか?",1);
+					}
+				}
+			} else if(winExeNum_ == 1) { //お出かけ中
+				if(CanvasEx.GetKeyD(gc_, (int)EventKey.KEY_CANCEL) || CanvasEx.GetKeyD(gc_, (int)EventKey.KEY_DECIDE)) {
+					dialog_ = CreateDialogWindow(-1,"帰宅しますか?",1);
+					return false;
+				}
+				goOutNowMinute_ -= GO_OUT_MINUTE_SPEED;
+				if(goOutNowMinute_ % 60 == 0) {
+					GoOutExe();
+				}
+			} else if(winExeNum_ == 2) { //結果
+				GoOutAnim();
+			} else { //帰宅
+				return CanvasEx.GetKeyD(gc_, (int)EventKey.KEY_DECIDE);
+			}
+			return false;
+		}
+		
+		private void GoOutStart() {
+			GoOutData data = (GoOutData)goOutList_.ElementAt(winFocus_[0]);
+			Vector roomObjList = ap_.GetRoomAllObj();
+			int reduceNum = data.costTime_;
+			for(int i = 0;i < roomObjList.Size();i++) {
+				RoomObject ro = (RoomObject)roomObjList.ElementAt(i);
+				if(ro.defType == 4 && ap_.objData_[ro.defType][ro.objType_].name.Equals("駐車場")) {
+					reduceNum = data.costTime_/2;
+				}
+			}
+			ap_.player.haveMoney -= data.cost_;
+			ap_.player.physicalPoint_ -= reduceNum*10;
+			goOutTime_ = reduceNum;
+			goOutAllMinute_ = reduceNum*60;
+			goOutNowMinute_ = goOutAllMinute_;
+			goOutExeAllMoney_ = 0;
+			data.playNum++;
+			ap_.goOutFirstFlag_[data.ID] = 1;
+			winExeNum_ = 1;
+		}
+		
+		/// <summary>
+		/// 1時間ごとの結果 (すぐに反映して結果の表示へ)
+		/// </summary>
+		private void GoOutExe() {
+			GoOutData data = (GoOutData)goOutList_.ElementAt(winFocus_[0]);
+			Player pl = ap_.player;
+			pl.stateList[(int)InCalcDef.STATE_TYPE.HOUR] = (pl.stateList[(int)InCalcDef.STATE_TYPE.HOUR]+1)%24;
+			goOutTime_--;
+			goOutExeType_ = data.resultType_;
+			goOutExeTypeId_ = data.resultId_;
+			goOutExePoint_ = data.resultPoint_;
+			goOutExeStr_ = data.resultStr_;
+			if(goOutExeType_ == 0) {
+				pl.haveMoney += goOutExePoint_;
+				goOutExeAllMoney_ += goOutExePoint_;
+			}
+			if(goOutExeType_ == 1) {
+				pl.physicalPoint_ += goOutExePoint_*10;
+			}
+			if(goOutExeType_ == 2) {
+				int know = pl.stateList[(int)InCalcDef.STATE_TYPE.KNOWLEDGE];
+				pl.stateList[(int)InCalcDef.STATE_TYPE.KNOWLEDGE] = Math.Min(know+goOutExePoint_,pl.stateList[(int)InCalcDef.STATE_TYPE.KNOWLEDGE_MAX]);
+				goOutExePoint_ = pl.stateList[(int)InCalcDef.STATE_TYPE.KNOWLEDGE]-know;
+			}
+			if(goOutExeType_ == 3 || goOutExeType_ == 4) {
+				// Reaching the level's threshold moves Lv up and starts createNum again from 0,
+				// which the draw reads as the gain having rolled over.
+				ComicData getCom = goOutExeType_ == 4 ? ap_.comTheme_[goOutExeTypeId_] : ap_.comStage_[goOutExeTypeId_];
+				goOutExeDispOldPoint_ = getCom.createNum;
+				getCom.createNum += goOutExePoint_;
+				if(getCom.createNum >= ComicData.LvUpTable[getCom.Lv]) {
+					getCom.Lv++;
+					getCom.createNum = 0;
+				}
+			}
+			goOutAnimStep_ = 0;
+			goOutAnimCount_ = new mySystem.lib.counter.Counter(4);
+			goOutAnimPos_ = new int[]{16,16,15};
+			winExeNum_ = 2;
+		}
+		
+		/// <summary>
+		/// 結果の演出: 0 「!」, 1 文が入る, 2 増えた分が点滅, 3 合計が入る
+		/// </summary>
+		private void GoOutAnim() {
+			goOutAnimCount_.BlinkCount();
+			bool next = false;
+			if(goOutAnimStep_ == 0 || goOutAnimStep_ == 2) {
+				next = 3 <= goOutAnimCount_.GetPassCount();
+			}
+			if(goOutAnimStep_ == 1) {
+				goOutAnimPos_[0] = Math.Max(goOutAnimPos_[0]-2,0);
+				goOutAnimPos_[1] = Math.Max(goOutAnimPos_[1]-2,0);
+				next = goOutAnimPos_[1] == 0;
+			}
+			if(goOutAnimStep_ == 3) {
+				// Know-how also waits for its bar to count up the whole gain.
+				goOutAnimPos_[2] = Math.Max(goOutAnimPos_[2]-1,0);
+				next = goOutAnimPos_[2] == 0 && (goOutExeType_ < 3 || goOutExePoint_ <= goOutAnimCount_.GetPassCount());
+			}
+			if(next) {
+				goOutAnimStep_++;
+				goOutAnimCount_ = new mySystem.lib.counter.Counter(4);
+				if(3 < goOutAnimStep_) {
+					winExeNum_ = goOutTime_ <= 0 ? 3 : 1;
+				}
+			}
+		}
+		/// <summary>
 		/// アシスタントの給料アップ
 		/// </summary>
 		public static EventWindow CreateGrowAssi(int after) {
