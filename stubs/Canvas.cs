@@ -1,5 +1,6 @@
-// Stand-in for the engine's canvas and keys (kairo.unity.*): the host sets the keys pressed in a
-// frame; soft labels and touch areas are only kept, since nothing taps them here.
+// Stand-in for the engine layer (kairo.unity.*): the canvas answers the keys the host sets, soft
+// labels and touch areas are only kept (nothing taps them here), the sound device keeps the ids it
+// is asked to play; keys, touch options, easing and the log do what their callers need.
 using System.Collections.Generic;
 
 namespace kairo.unity.ui {

@@ -41,7 +41,11 @@ public abstract class Fixture {
 	}
 
 	protected List<string> Texts() {
-		return g.calls_.FindAll(c => c.StartsWith("text")).ConvertAll(c => c.Substring(c.IndexOf('#') + 8));
+		return TextsOf(g);
+	}
+
+	static List<string> TextsOf(Graphics drawn) {
+		return drawn.calls_.FindAll(c => c.StartsWith("text")).ConvertAll(c => c.Substring(c.IndexOf('#') + 8));
 	}
 
 	protected int Queued() {
@@ -49,8 +53,8 @@ public abstract class Fixture {
 	}
 
 	protected List<string> QueuedTexts(java.util.Vector queue, int index) {
-		Graphics qg = new Graphics();
-		((EventWindow)queue.ElementAt(index)).Draw(qg);
-		return qg.calls_.FindAll(c => c.StartsWith("text")).ConvertAll(c => c.Substring(c.IndexOf('#') + 8));
+		Graphics queued = new Graphics();
+		((EventWindow)queue.ElementAt(index)).Draw(queued);
+		return TextsOf(queued);
 	}
 }
