@@ -162,8 +162,8 @@ namespace resource {
 		public bool Process() {
 			switch (winType_) {
 			case TYPE_DIALOG: return ProDialog();
-			case TYPE_POP_UP: return ProDecide();
-			case TYPE_GROW_UP: return ProDecide();
+			case TYPE_POP_UP:
+			case TYPE_GROW_UP:
 			case TYPE_PARAM_UP: return ProDecide();
 			case TYPE_PLAY_POINT: return ProPlayPoint();
 			case TYPE_COMIC_PARAM_INFO: return ProComicParamInfo();
