@@ -158,7 +158,7 @@ class Program {
 				key = (int)typeof(Key).GetField(args[i]).GetValue(null);
 			}
 			for (int f = 0; f < frames; f++) {
-				gc.keys_ = key;
+				gc.SetFrameKeys(key);
 				g.calls_.Clear();
 				scene.Process();
 				scene.Draw(g);

@@ -6,13 +6,21 @@ using System.Collections.Generic;
 namespace kairo.unity.ui {
 	public class Canvas {
 		static Canvas instance_ = new Canvas();
-		public int keys_;
+		int keys_;
 		public string[] softLabel_ = new string[] { string.Empty, string.Empty };
 		public List<int[]> touch_ = new List<int[]>();
 		public System.Random random_ = new System.Random();
 
 		public static Canvas GetInstance() {
 			return instance_;
+		}
+
+		/// <summary>
+		/// Starts a frame: the keys pressed in it, and no touch areas yet.
+		/// </summary>
+		public void SetFrameKeys(int keys) {
+			keys_ = keys;
+			touch_.Clear();
 		}
 
 		public bool GetKeyD(int key) {

@@ -29,7 +29,7 @@ public abstract class Fixture {
 	/// </summary>
 	protected void Run(params int[] keys) {
 		foreach (int key in keys) {
-			gc.keys_ = key;
+			gc.SetFrameKeys(key);
 			g.calls_.Clear();
 			scene.Process();
 			scene.Draw(g);
