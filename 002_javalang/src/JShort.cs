@@ -36,7 +36,7 @@ namespace java.lang {
 			// With radix 16, AllowHexSpecifier rejects a sign or "0x" prefix, and "FFFF" overflows
 			// short rather than wrapping to -1; any other radix is parsed as decimal.
 			if (radix == 16) {
-				return short.Parse(s, System.Globalization.NumberStyles.AllowHexSpecifier);
+				return checked((short)ushort.Parse(s, System.Globalization.NumberStyles.AllowHexSpecifier));
 			}
 
 			return short.Parse (s);
