@@ -12,7 +12,8 @@ public class JShortTests {
 		Assert.Equal(-300, JShort.ParseShort("-300"));
 		Assert.Equal(-300, JShort.ParseShort("-300", 10));
 		Assert.Equal(0x7fff, JShort.ParseShort("7fff", 16));
-		Assert.Throws<FormatException>(() => JShort.ParseShort("-7f", 16));
+		Assert.Equal(-0x7f, JShort.ParseShort("-7f", 16));
+		Assert.Equal(5, JShort.ParseShort("101", 2));
 		Assert.Throws<OverflowException>(() => JShort.ParseShort("FFFF", 16));
 		Assert.Throws<OverflowException>(() => JShort.ParseShort("40000"));
 		Assert.True(new JShort(5).Equals(new JShort(5)));

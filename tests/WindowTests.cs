@@ -356,6 +356,7 @@ public class WindowTests : Fixture {
 		Open(EventWindow.CreateUseItem(-1, obj, (int)define.InCalcDef.USE_MODE.MY_ROOM));
 		Run(Key.Soft1);
 		Assert.Contains("破棄しますか", Texts());
+		Assert.Equal(new int[] { 196608, 196609 }, gc.touch_.ConvertAll(t => t[5]).ToArray());
 		Run(A);
 		Assert.Contains("アイテムの使用", Texts());
 		Assert.NotNull(obj.item_);

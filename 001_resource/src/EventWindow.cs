@@ -756,9 +756,8 @@ public partial class EventWindow {
 			for(int i = 0;i < buttons.Length;i++) {
 				DrawGeneralBottom(g,25+i*100,winHeight-17,buttons[i],ymFocus==i);
 				if(winExeNum_ == 1) {
-					// In discard state the touch id is the decide key combined with the button
-					// index. In use state it is the 196608 pattern combined with the index.
-					AddTouchListEx(3,TYPE_GET_STATE+i*100-25,96,GROW_UP_COUNT_MAX,24,(int)EventKey.KEY_DECIDE|i, null);
+					// In both states the touch id is the 196608 pattern combined with the button index.
+					AddTouchListEx(3,TYPE_GET_STATE+i*100-25,96,GROW_UP_COUNT_MAX,24,196608|i, null);
 				} else {
 					AddTouchListEx(3,TYPE_GET_STATE+i*100-25,96,GROW_UP_COUNT_MAX,24,196608|i, null);
 				}

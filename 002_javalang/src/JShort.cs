@@ -33,10 +33,14 @@ namespace java.lang {
 		}
 
 		public static short ParseShort(string s, int radix) {
-			// With radix 16, AllowHexSpecifier rejects a sign or "0x" prefix, and "FFFF" overflows
-			// short rather than wrapping to -1; any other radix is parsed as decimal.
-			if (radix == 16) {
-				return checked((short)ushort.Parse(s, System.Globalization.NumberStyles.AllowHexSpecifier));
+			// A leading minus sign is taken in every radix. With radix 16, AllowHexSpecifier rejects a
+			// "0x" prefix, and "FFFF" overflows short rather than wrapping to -1; Convert reads radix 2
+			// and 8 and refuses any other.
+			if (radix != 10) {
+				bool minus = s.StartsWith ('-');
+				string digits = minus ? s.Substring (1) : s;
+				int value = radix == 16 ? ushort.Parse(digits, System.Globalization.NumberStyles.AllowHexSpecifier) : System.Convert.ToUInt16 (digits, radix);
+				return checked((short)(minus ? -value : value));
 			}
 
 			return short.Parse (s);
