@@ -755,12 +755,7 @@ public partial class EventWindow {
 			}
 			for(int i = 0;i < buttons.Length;i++) {
 				DrawGeneralBottom(g,25+i*100,winHeight-17,buttons[i],ymFocus==i);
-				if(winExeNum_ == 1) {
-					// In both states the touch id is the 196608 pattern combined with the button index.
-					AddTouchListEx(3,TYPE_GET_STATE+i*100-25,96,GROW_UP_COUNT_MAX,24,196608|i, null);
-				} else {
-					AddTouchListEx(3,TYPE_GET_STATE+i*100-25,96,GROW_UP_COUNT_MAX,24,196608|i, null);
-				}
+				AddTouchListEx(3,TYPE_GET_STATE+i*100-25,96,GROW_UP_COUNT_MAX,24,196608|i, null);
 			}
 		}
 	}
